@@ -1,0 +1,18 @@
+using UnityEngine;
+
+/// <summary>
+/// The game scene's manager on "SceneManager": the power gauge, the answer marker that the first tap
+/// finds, and the talk window's widgets.
+/// </summary>
+public class GameManager : MonoBehaviour {
+	public GameObject goPowerGauge;
+	[HideInInspector] public GameObject goMarker;
+	public TalkObj C_TalkObj = new TalkObj();
+
+	void Awake () {
+		// 会話ウィンドウ
+		C_TalkObj.goParrent = GameObject.Find ("TalkWindow");
+		C_TalkObj.goTap = GameObject.Find ("TalkTap");
+		C_TalkObj.uilFullLabel = GameObject.Find ("TalkLabel").GetComponent<UILabel> ();
+	}
+}
