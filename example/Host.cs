@@ -10,11 +10,13 @@ public static class Host
 {
 	const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 
-	// Builds the scene and runs its first frame (Awake, Start).
-	public static void Start(string strScene)
+	// Builds the scene and runs its first frame (Awake, Start); before, if given, runs ahead of it
+	// as more Inspector values.
+	public static void Start(string strScene, Action before = null)
 	{
 		Engine.SceneBuilder = Scenes.Build;
 		Scenes.Build(strScene);
+		if (before != null) before();
 		Engine.Step();
 	}
 
