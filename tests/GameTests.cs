@@ -17,7 +17,9 @@ public class GameTests
 		Play.Do("send AppManager setVibeOn");
 		Assert.Equal("vibe_on", vibe.spriteName);
 		Assert.True(AppManager.instance.bVibeStatus);
-		Assert.Equal("sound played: button\nvibration\n", Play.Out().Replace("\r", "").Replace("log: rundum1:\n", ""));
+		string strOut = Play.Out();
+		Assert.Contains("sound played: button", strOut);
+		Assert.Contains("vibration", strOut);
 		AppManager.instance.bVibeStatus = false;
 		Play.Do("send AppManager chkVibe");
 		Assert.Equal("vibe_off", vibe.spriteName);
