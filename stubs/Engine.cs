@@ -158,7 +158,9 @@ namespace UnityEngine
 			var key = Tuple.Create(c.GetType(), strMethod);
 			MethodInfo m;
 			if (!dicMessage.TryGetValue(key, out m)) dicMessage[key] = m = FindMethod(c.GetType(), strMethod, new object[0]);
-			if (m != null) m.Invoke(c, null);
+			// Unity logs what a script throws and goes on with the frame.
+			try { if (m != null) m.Invoke(c, null); }
+			catch (TargetInvocationException e) { Console.WriteLine("exception: " + e.InnerException.Message); }
 		}
 
 		// A method of the type or its bases, private ones too, whose parameters take the arguments.
