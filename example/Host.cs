@@ -1,5 +1,5 @@
 // The host's commands: wait, tap, send, set, show and quit, as a player and the Inspector would do
-// them. Each command but show runs one frame after it, as Unity runs frames all the time.
+// them. tap, send and set run one frame after them, as Unity runs frames all the time.
 using System;
 using System.Globalization;
 using System.Linq;
