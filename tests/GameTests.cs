@@ -20,9 +20,6 @@ public class GameTests
 		string strOut = Play.Out();
 		Assert.Contains("sound played: button", strOut);
 		Assert.Contains("vibration", strOut);
-		AppManager.instance.bVibeStatus = false;
-		Play.Do("send AppManager chkVibe");
-		Assert.Equal("vibe_off", vibe.spriteName);
 	}
 
 	[Fact]
@@ -77,7 +74,9 @@ public class GameTests
 	public void SceneChangeKeepsOneOfEachManager()
 	{
 		Play.Start("Game");
-		Play.Do("send AppManager setMoveScene Game", "wait 0.1");
+		// The new scene's toggle is matched to the stored state.
+		Play.Do("send AppManager setVibeOn", "send AppManager setMoveScene Game", "wait 0.1");
+		Assert.Equal("vibe_off", Play.Get<UISprite>("vibe").spriteName);
 		Assert.Contains("scene loaded: Game", Play.Out());
 		Assert.Single(Engine.objects, go => go.name == "AppManager");
 		Assert.Single(Engine.objects, go => go.name == "AdsManager");
