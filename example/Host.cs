@@ -93,9 +93,10 @@ public static class Host
 			var calls = c.GetType().GetMethods(flags).Where(m => m.Name == strMethod).Select(m =>
 			{
 				var ps = m.GetParameters();
-				object[] args = ps.Length == 1 && ps[0].ParameterType == typeof(string[]) ? new object[] { strArgs }
+				bool bArray = ps.Length == 1 && ps[0].ParameterType == typeof(string[]);
+				object[] args = bArray ? new object[] { strArgs }
 					: ps.Length == strArgs.Length ? ps.Select((p, i) => Convert(p.ParameterType, strArgs[i])).ToArray() : null;
-				int iRank = ps.Length == 1 && ps[0].ParameterType == typeof(string[]) ? 1000 : ps.Count(p => p.ParameterType == typeof(string));
+				int iRank = bArray ? 1000 : ps.Count(p => p.ParameterType == typeof(string));
 				return new { m, args, iRank };
 			}).Where(x => x.args != null && x.args.All(a => a != null)).OrderBy(x => x.iRank);
 			var call = calls.FirstOrDefault();
