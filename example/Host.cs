@@ -36,6 +36,8 @@ public static class Host
 					UICamera.lastTouchPosition = s.Length > 3 ? new Vector2(ToFloat(s[2]), ToFloat(s[3])) : new Vector2(0, 0);
 					GameObject goTap = GameObject.Find(s[1]);
 					if (goTap == null) throw new ArgumentException("no active object " + s[1]);
+					BoxCollider bc = goTap.GetComponent<BoxCollider>();
+					if (bc != null && !bc.enabled) throw new ArgumentException("collider off on " + s[1]);
 					goTap.SendMessage("OnClick");
 					break;
 				case "send":
@@ -122,8 +124,8 @@ public static class Host
 		throw new ArgumentException("no field " + strField + " on " + go.name);
 	}
 
-	// The active state and place of the object, then the public fields of its components, data
-	// classes one level deep.
+	// The active state and place of the object, then the public fields of its components (and the
+	// plug-ins' properties, such as fillAmount), data classes one level deep.
 	static void Show(GameObject go)
 	{
 		Console.WriteLine(go.name + (go.activeSelf ? " active" : " inactive") + ", position " + go.transform.position
@@ -146,6 +148,8 @@ public static class Host
 			if (bDeeper && v != null && f.FieldType.IsClass && !(v is UnityEngine.Object) && !(v is string) && !(v is Array) && !(v is Delegate))
 				Fields(v, strIndent + "  ", false);
 		}
+		foreach (PropertyInfo p in o.GetType().GetProperties(BindingFlags.Instance | BindingFlags.Public))
+			if (p.CanWrite && p.DeclaringType.Namespace != "UnityEngine") Console.WriteLine(strIndent + p.Name + " = " + Format(p.GetValue(o)));
 	}
 
 	static string Format(object v)

@@ -36,7 +36,7 @@ public static class Scenes
 		am.C_AdsWWWInfo.Ver = "AdsVer.txt";
 		am.C_AdsWWWInfo.Setting = "AdsSetting.json";
 		am.iBannerNumInspector = 1;
-		am.CArr_AdsBanner = new[] { new AdsDataClass.AdsBanner { gcAdsBanner = Obj("AdsBanner1", goAds, typeof(AdsManagerBanner)).GetComponent<AdsManagerBanner>() } };
+		am.CArr_AdsBanner = new[] { new AdsDataClass.AdsBanner { gcAdsBanner = Obj("AdsBanner1", goAds, typeof(AdsManagerBanner), typeof(ZucksAdStartShowRelativeBanner)).GetComponent<AdsManagerBanner>() } };
 		am.C_AdsInters.gcAdsInters = Obj("AdsInters", goAds, typeof(AdsManagerInters), typeof(ZucksAdStartShowInterstitial)).GetComponent<AdsManagerInters>();
 		AdsDataClass.AdsDataVideo video = goAds.GetComponent<AdsManagerVideo>().C_AdsDataVideo;
 		video.UnityAdsGameId_Android = "1000001";

@@ -13,7 +13,9 @@ public class UIWidget : MonoBehaviour
 public class UISprite : UIWidget
 {
 	public string spriteName;
-	public float fillAmount = 1f;
+	float fFill = 1f;
+	// The part of the sprite shown, from 0 to 1.
+	public float fillAmount { get { return fFill; } set { fFill = Mathf.Clamp01(value); } }
 }
 
 public class UILabel : UIWidget

@@ -83,6 +83,10 @@ public class AdsTests
 		GameObject goGray = Play.Obj("GrayScreen(Clone)");
 		Assert.Equal("BottomObj", goGray.transform.parent.gameObject.name);
 		Assert.Equal(4999, goGray.GetComponent<UISprite>().depth);
+		// A second reward from 0.8 fills the gauge to 1, no further.
+		Play.Do("send AdsManager setDispersion");
+		Assert.Equal(1f, Play.Get<UISprite>("Exp").fillAmount);
+		Assert.Equal(1f, PlayerPrefs.GetFloat("Power"));
 
 		Play.Do("send AdsManager showExecUnityAds 2");
 		Assert.Contains("video ad shown: pictureZone", Play.Out());
@@ -129,6 +133,8 @@ public class AdsTests
 		Assert.Contains("Zucks banner hidden: Banner", Play.Out());
 		Object.Destroy(AdsManager.instance.gameObject);
 		Play.Do("wait 0.02");
-		Assert.Contains("Zucks interstitial hidden", Play.Out());
+		string strOut = Play.Out();
+		Assert.Contains("Zucks interstitial hidden", strOut);
+		Assert.Contains("Zucks banner hidden: AdsBanner1", strOut);
 	}
 }

@@ -120,6 +120,9 @@ public class GameTests
 		Assert.Equal(new Vector3(5, 30, 0), marker.position);
 		Assert.False(Play.Get<BoxCollider>("Bg01").enabled);
 		Assert.False(Play.Get<BoxCollider>("Trigger").enabled);
+		// Its collider off, the background takes no tap.
+		Play.Do("tap Bg01 10 -20");
+		Assert.Equal(new Vector3(5, 30, 0), marker.position);
 	}
 
 	[Fact]
