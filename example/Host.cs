@@ -30,7 +30,7 @@ public static class Host
 			switch (s[0])
 			{
 				case "wait":
-					Engine.Run(float.Parse(s[1], CultureInfo.InvariantCulture));
+					Engine.Run(ToFloat(s[1]));
 					return true;
 				case "tap":
 					UICamera.lastTouchPosition = s.Length > 3 ? new Vector2(ToFloat(s[2]), ToFloat(s[3])) : new Vector2(0, 0);
