@@ -93,9 +93,11 @@ public class AdsWWW : MonoBehaviour
 		
 		bool bChkLocal = false;
 		bool bFileLoad  = false;
+		// The server's version; the stored one while the version request fails.
+		int iServerVer = iFileVer;
 		
 		yield return StartCoroutine(ResponceCheckForTimeOutWWW( wwwVer , AdsManager.instance.C_AdsWWWInfo.fTimeOut)) ;
-		if (wwwVer.error != null)
+		if (wwwVer.error != null || !wwwVer.isDone)
 		{
 			if(bDebugLog)
 			{
@@ -121,7 +123,8 @@ public class AdsWWW : MonoBehaviour
 			}
 			// The version body must be a plain integer, because int.Parse throws otherwise.
 			// Example: server 3 and stored 3 means the cache is used.
-			if(int.Parse(wwwVer.text) <= iFileVer)
+			iServerVer = int.Parse(wwwVer.text);
+			if(iServerVer <= iFileVer)
 			{
 				if(bDebugLog)
 				{
@@ -141,7 +144,7 @@ public class AdsWWW : MonoBehaviour
 			WWW www = new WWW("file://" + Application.temporaryCachePath + "/" + AdsManager.instance.C_AdsWWWInfo.Setting);
 			yield return StartCoroutine(ResponceCheckForTimeOutWWW( www , AdsManager.instance.C_AdsWWWInfo.fTimeOut)) ;
 			
-			if (www.error != null)
+			if (www.error != null || !www.isDone)
 			{
 				if(bDebugLog)
 				{
@@ -177,7 +180,7 @@ public class AdsWWW : MonoBehaviour
 			WWW www = new WWW(AdsManager.instance.C_AdsWWWInfo.URL + AdsManager.instance.C_AdsWWWInfo.Setting);
 			yield return StartCoroutine(ResponceCheckForTimeOutWWW( www , AdsManager.instance.C_AdsWWWInfo.fTimeOut)) ;
 			
-			if (www.error != null)
+			if (www.error != null || !www.isDone)
 			{
 				if(bDebugLog)
 				{
@@ -208,11 +211,11 @@ public class AdsWWW : MonoBehaviour
 				// never marks a version as cached.
 				if(AdsManager.instance.C_AdsWWWInfo.bModeDev)
 				{
-					PlayerPrefs.SetInt("AdsVer_AndroidDev",int.Parse(wwwVer.text));
+					PlayerPrefs.SetInt("AdsVer_AndroidDev",iServerVer);
 				}
 				else
 				{
-					PlayerPrefs.SetInt("AdsVer_AndroidPub",int.Parse(wwwVer.text));
+					PlayerPrefs.SetInt("AdsVer_AndroidPub",iServerVer);
 				}
 				
 				

@@ -248,7 +248,7 @@ public class WebViewManager : MonoBehaviour
 
 		// On failure URL_iOS_WWW stays empty, and the view is not shown until a connection
 		// succeeds.
-		if (www.error != null)
+		if (www.error != null || !www.isDone)
 		{									// 接続失敗
 			// 失敗時は繋がるまでUniWebViewは表示しない
 			if( bDebugLog )
