@@ -62,15 +62,18 @@ public class OpeningTests
 	}
 
 	[Fact]
-	public void CsvGridKeepsQuotesAndDropsTheLastFieldAndLine()
+	public void CsvGridKeepsQuotesAndDropsTheLastFieldAndTheEmptyLastLine()
 	{
-		string[,] grid = MyLib.MyCSV.SplitCsvGrid("a,\"say \"\"hi\"\", ok\",,x\nb,c\nlast,line,dropped,z");
-		Assert.Equal(2, grid.GetLength(0));
+		string[,] grid = MyLib.MyCSV.SplitCsvGrid("a,\"say \"\"hi\"\", ok\",,x\nb,c\nlast,line,kept,z");
+		Assert.Equal(3, grid.GetLength(0));
 		Assert.Equal(3, grid.GetLength(1));
 		Assert.Equal(new[] { "a", "say \"hi\", ok", "" }, new[] { grid[0, 0], grid[0, 1], grid[0, 2] });
 		// "b,c" loses its last field and leaves the rest of its row null.
 		Assert.Equal("b", grid[1, 0]);
 		Assert.Null(grid[1, 1]);
+		// A last record without a newline is kept; the empty line after a newline is not.
+		Assert.Equal("kept", grid[2, 2]);
+		Assert.Equal(1, MyLib.MyCSV.SplitCsvGrid("a,b\n").GetLength(0));
 	}
 
 	[Fact]

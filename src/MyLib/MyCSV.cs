@@ -19,7 +19,9 @@ namespace MyLib
 		// カンマ区切りの文字列（行区切り付き）をstring[,]にして返す
 		public static string[,] SplitCsvGrid(string csvText)
 		{	
-			// Splits on '\n' only; a trailing '\r' is excluded by the field regex.
+			// Splits on '\n' only; a trailing '\r' is excluded by the field regex. A last record
+			// without a newline gets one, so it is kept.
+			if (!csvText.EndsWith ("\n")) csvText += "\n";
 			var lines = csvText.Split ("\n" [0]);	
 
 			// 一番大きな行のサイズを求める
@@ -28,9 +30,8 @@ namespace MyLib
 				var row = SplitCsvLine (lines [i]);
 				size = Mathf.Max (size, row.Length);
 			}
-			// The last line and the last column are left out, so "a,b,c\n" with 2 lines gives a
-			// 1×2 grid. A single line gives a 0-row grid; empty text makes size 0 and a negative
-			// column count.
+			// The empty line after the last newline and the last column are left out, so "a,b,c\n"
+			// gives a 1×2 grid; empty text makes size 0 and a negative column count.
 			var outputGrid = new string[lines.Length - 1, size - 1];
 			for (int y = 0; y < lines.Length - 1; y++) {
 				var row = SplitCsvLine (lines [y]);
