@@ -28,8 +28,10 @@ public class Mabataki : MonoBehaviour {
 	void Update () {
 		if (goNicsEye) {
 
-			// 間隔の時間計
-			fBlinkTime += Time.deltaTime;
+			// 間隔の時間計 (停止中は数えない)
+			if (!uisaNicsEye || uisaNicsEye.enabled) {
+				fBlinkTime += Time.deltaTime;
+			}
 
 			// 普通じゃない表情なら、まばたきしない
 			if (uisMe2.spriteName.Contains ("2") || uisMe2.spriteName.Contains ("3")) {
@@ -40,8 +42,8 @@ public class Mabataki : MonoBehaviour {
 				fClearBlinkTime = 0.9f;
 			}
 			
-			// The coroutine resets fBlinkTime at once, so only one pause starts per threshold
-			// crossing.
+			// The coroutine resets fBlinkTime at once and the time stands still while the eye is
+			// paused, so only one pause runs at a time.
 			if (fClearBlinkTime < fBlinkTime) {
 				
 				// 1回まばたき

@@ -139,7 +139,17 @@ public class GameTests
 		Play.Out();
 		Play.Do("wait 5");
 		Assert.Contains("animation played: Eye", Play.Out());
-		Assert.False(Play.Get<UISpriteAnimation>("EnemyEye").enabled);
+		UISpriteAnimation eye = Play.Get<UISpriteAnimation>("EnemyEye");
+		Assert.False(eye.enabled);
+		// One pause of 14–15 s at a time: in 30 s the eye comes back twice.
+		int iBack = 0;
+		for (int i = 0; i < 300; i++)
+		{
+			bool bWas = eye.enabled;
+			Play.Do("wait 0.1");
+			if (!bWas && eye.enabled) iBack++;
+		}
+		Assert.Equal(2, iBack);
 
 		// Colour flash every 0.5 s.
 		UISprite flash = Play.Get<UISprite>("Flash");
