@@ -235,7 +235,7 @@ public class AdsWWW : MonoBehaviour
 			switch(C_adsData.adType)
 			{
 			case	"banner":
-				iNum = (int)(long)C_adsData.number;
+				iNum = C_adsData.number;
 				// Banner numbers are 1-based. Entries above iBannerNumInspector are ignored.
 				if(iNum <= AdsManager.instance.iBannerNumInspector)
 				{

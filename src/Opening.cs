@@ -250,7 +250,7 @@ public class Opening : MonoBehaviour
         {
             this.setTypeSpeed(strLoadText[iTalkNo, 9]);
             this.uilOpText.text = string.Empty;
-            this.ttOpTypingText.strMessageText = strLoadText[iTalkNo, 0].ToString();
+            this.ttOpTypingText.strMessageText = strLoadText[iTalkNo, 0];
         }
 
         // 速度変更フラグがTrueの時 セリフ再生の速度を速める

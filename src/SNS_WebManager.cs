@@ -183,13 +183,13 @@ public class WebViewManager : MonoBehaviour
 
 		//  _iMarginxx は中心での距離の指定。それぞれからの移動距離なので半分の距離で移動させる
         //m= → m/2
-		int iMarginTopCalc    = (int)((float)_iMarginTop    / 2.0f * AdsManager.instance.C_AdsDeviceInfo.fWDIP * AdsManager.instance.C_AdsDeviceInfo.fRatioCalc);
+		int iMarginTopCalc    = (int)(_iMarginTop    / 2.0f * AdsManager.instance.C_AdsDeviceInfo.fWDIP * AdsManager.instance.C_AdsDeviceInfo.fRatioCalc);
 		//m= → m/2
-		int iMarginLeftCalc   = (int)((float)_iMarginLeft   / 2.0f * AdsManager.instance.C_AdsDeviceInfo.fWDIP * AdsManager.instance.C_AdsDeviceInfo.fRatioCalc);
+		int iMarginLeftCalc   = (int)(_iMarginLeft   / 2.0f * AdsManager.instance.C_AdsDeviceInfo.fWDIP * AdsManager.instance.C_AdsDeviceInfo.fRatioCalc);
 		//m= → m/2
-		int iMarginBottomCalc = (int)((float)_iMarginBottom / 2.0f * AdsManager.instance.C_AdsDeviceInfo.fWDIP * AdsManager.instance.C_AdsDeviceInfo.fRatioCalc);
+		int iMarginBottomCalc = (int)(_iMarginBottom / 2.0f * AdsManager.instance.C_AdsDeviceInfo.fWDIP * AdsManager.instance.C_AdsDeviceInfo.fRatioCalc);
 		//m= → m/2
-		int iMarginRightCalc  = (int)((float)_iMarginRight  / 2.0f * AdsManager.instance.C_AdsDeviceInfo.fWDIP * AdsManager.instance.C_AdsDeviceInfo.fRatioCalc);
+		int iMarginRightCalc  = (int)(_iMarginRight  / 2.0f * AdsManager.instance.C_AdsDeviceInfo.fWDIP * AdsManager.instance.C_AdsDeviceInfo.fRatioCalc);
 
 		if( bDebugLog )
 		{
