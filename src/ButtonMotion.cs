@@ -27,10 +27,10 @@ public class ButtonMotion : MonoBehaviour
 		mTime += Time.deltaTime;
 		
 		float fValue = Mathf.Clamp01(mTime / Duration);
-		float fAngle = Mathf.Sin(1.5707964f * fValue);
+		float fAngle = Mathf.Sin(Mathf.PI * 0.5f * fValue);
 		// At fAngle 0.25, sin(2π·0.25)=1, so X=0.65 and Y=-0.15. At fAngle 1 both are 1.
-		float fScaleX = fAngle + (Mathf.Sin(6.2831855f * fAngle) * Elastic);
-		float fScaleY = fAngle - (Mathf.Sin(6.2831855f * fAngle) * Elastic);
+		float fScaleX = fAngle + (Mathf.Sin(Mathf.PI * 2f * fAngle) * Elastic);
+		float fScaleY = fAngle - (Mathf.Sin(Mathf.PI * 2f * fAngle) * Elastic);
 		
 		if(mIsHover == false)
 		{

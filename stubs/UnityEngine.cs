@@ -210,6 +210,7 @@ namespace UnityEngine
 
 	public static class Mathf
 	{
+		public const float PI = (float)Math.PI;
 		public static int Max(int a, int b) { return Math.Max(a, b); }
 		public static float Clamp01(float value) { return Math.Clamp(value, 0f, 1f); }
 		public static float Sin(float f) { return (float)Math.Sin(f); }
