@@ -18,7 +18,6 @@ public class AdsManagerVideo : MonoBehaviour
 	private	GameObject						UnityAdsPopUpComp = null;
 	private	GameObject						goGrayScreen = null;
 	private	GameObject						goSetParrent = null;
-	private	GameObject						goTmp = null;
 	private	string							strUseZoneName = null;
 	
 	private void Awake()

@@ -12,7 +12,6 @@ using AdNetwork;
 public class AdsManagerWall : MonoBehaviour
 {
 	public	AdsDataClass.AdsDataWall		C_AdsDataWall         = new AdsDataClass.AdsDataWall();
-	private	GameObject						goTmp = null;
 
 	public int iWakkTargetNumInspector = 0;
 	

@@ -12,8 +12,7 @@ namespace MyLib
 		public static string[,] CSVLoad(ref TextAsset csvtext)
 		{
 			// Returns rows by columns; see SplitCsvGrid for what is dropped.
-			string[,] csv = SplitCsvGrid(csvtext.text);
-			return csv;
+			return SplitCsvGrid(csvtext.text);
 		}
 
 		// カンマ区切りの文字列（行区切り付き）をstring[,]にして返す
